@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.Security.Cryptography.X509Certificates;
+
+namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Extensions
+{
+    public static class ExtensionsX509Certificate2
+    {
+        /// <summary>
+        /// Extracts all Subject Alternative Names from a certificate
+        /// </summary>
+        public static List<string> GetSubjectAlternativeNamesValues(this X509Certificate2 a_certificate)
+        {
+            List<string> results = new List<string>();
+
+            try
+            {
+                X509Extension sanExtension = a_certificate.Extensions["2.5.29.17"];
+                if (sanExtension != null)
+                {
+                    // Multi-line formatting gives one name per line, such as "DNS
+                    // Name=host.example".
+                    foreach (string q in sanExtension.Format(true).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        string[] w = q.Split('=');
+                        // Lines with more than one '=' are skipped, so names that themselves
+                        // contain '=' are lost. The type prefix is dropped too.
+                        if (w.Length == 2)
+                        {
+                            results.Add(w[1].Trim());
+                        }
+                    }
+                }
+            } catch
+            { }
+            
+            return results;
+        }
+
+        /// <summary>
+        /// Extracts Subject of a certificate
+        /// </summary>
+        public static string GetSubjectValue(this X509Certificate2 a_certificate)
+        {
+
+            try
+            {
+                // Only a subject with exactly one '=' gives a value: "CN=host" gives "host", while
+                // "CN=host, O=org" splits into three parts and gives null.
+                string[] w = a_certificate.Subject.Split('=');
+                if (w.Length == 2)
+                {
+                    return w[1].Trim();
+                }
+            } catch { }
+            return null;
+ 
+        }
+
+    }
+}
