@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CALBEREL.Atlas.VDir.IDRange;
 
 namespace CALBEREL.Atlas.VDir.Adapter.LDAP {
   //=== class .======================================================================

@@ -23,5 +23,26 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP {
              directoryOperationException.Response.ResultCode >= ResultCode.Other;
     }
 
+
+    /// <summary>
+    /// The server's size limit, seen as a failed operation or as the protocol library's error.
+    /// </summary>
+    public static Boolean IsSizeLimitExceeded(this Exception exception) {
+      if (exception is DirectoryOperationException directoryOperationException) {
+        return directoryOperationException.Response?.ResultCode == ResultCode.SizeLimitExceeded;
+      }
+      return exception is LdapException ldapException &&
+             ldapException.ErrorCode == LdapExceptionErrorCodes.LDAP_SIZELIMIT_EXCEEDED;
+    }
+
+
+    /// <summary>
+    /// A filter the server or the protocol library refuses.
+    /// </summary>
+    public static Boolean IsInvalidLdapFilter(this Exception exception) {
+      return exception is LdapException ldapException &&
+             ldapException.ErrorCode == LdapExceptionErrorCodes.LDAP_FILTER_ERROR;
+    }
+
   }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using CALBEREL.Atlas.VDir.Extensions;
 using CALBEREL.Atlas.VDir.LDAP.Rfc2251;
 using Novell.Directory.Ldap.Utilclass;
 

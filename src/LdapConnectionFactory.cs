@@ -2,7 +2,6 @@ using CALBEREL.Atlas;
 using CALBEREL.Atlas.VDir.Adapter.LDAP;
 using CALBEREL.Atlas.VDir.Adapter.LDAP.Exceptions;
 using CALBEREL.Atlas.VDir.Adapter.LDAP.Extensions;
-using CALBEREL.Atlas.Logging;
 using System;
 using System.DirectoryServices.ActiveDirectory;
 using System.DirectoryServices.Protocols;

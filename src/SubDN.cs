@@ -57,7 +57,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP {
                                                 });
 
           // No SizeLimit issue. --> Paging control
-          Iterate(entries,
+          Iterate<SearchResultEntry>(entries,
                   resultEntry => DNReader.GetDisplayNameFromEntryDN(resultEntry.DistinguishedName),
                   fncGetPath => fncGetPath.DistinguishedName,
                   fncGetPathComplete => DNReader.CreatePath(a_config, fncGetPathComplete.DistinguishedName),
@@ -108,7 +108,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP {
 
           // If the error carried no response, er stays null and the catch below turns the whole
           // result into null.
-          Iterate(er.Entries, resultEntry => DNReader.GetDisplayNameFromEntryDN(resultEntry.DistinguishedName),
+          Iterate<SearchResultEntry>(er.Entries, resultEntry => DNReader.GetDisplayNameFromEntryDN(resultEntry.DistinguishedName),
                   fncGetPath => fncGetPath.DistinguishedName,
                   fncGetPathComplete => DNReader.CreatePath(a_config, fncGetPathComplete.DistinguishedName),
                   fncGetUseAsSearchRoot => fncGetUseAsSearchRoot.CanBeUsedAsSearchRoot(),

@@ -1,0 +1,12 @@
+namespace CALBEREL.Atlas.VDir.Adapter.LDAP
+{
+    public enum LDAPAuthenticationTypes
+    {
+        Anonymous,
+        Authenticated,
+        Basic,
+        Kerberos,
+        Negotiate,
+        Simple
+    }
+}
