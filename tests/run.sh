@@ -1,5 +1,5 @@
 #!/bin/bash
-# Builds the solution and runs its tests: bash tests/run.sh
+# Builds the solution and runs its tests against the local test directory: bash tests/run.sh
 # Installs the Debian packages it needs when they are missing.
 set -e
 cd "$(dirname "$0")/.."
@@ -13,4 +13,10 @@ if [ -n "$missing" ]; then
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $missing >/dev/null
 fi
 
-dotnet test VDirAdapterLDAPEngineCommon.slnx
+# The local test directory, stopped again however the tests end.
+port="${LDAP_TEST_PORT:-38389}"
+dir="$(mktemp -d)"
+trap 'bash tests/slapd.sh stop "$dir"; rm -rf "$dir"' EXIT
+bash tests/slapd.sh start "$port" "$dir"
+
+LDAP_TEST_ADDRESS="127.0.0.1:$port" dotnet test VDirAdapterLDAPEngineCommon.slnx
