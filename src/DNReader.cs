@@ -59,7 +59,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP {
       try {
         // The display name is the first RDN without its type, so "ou=Sales,o=Acme" is shown as
         // "Sales"; unparsable strings are shown unchanged.
-        return ((RDN) new DN(a_entryDN).RDNs[0]).toString(false);
+        return ((RDN) new DN(a_entryDN).RDNs[0]).toString(true);
       } catch {
         return a_entryDN;
       }

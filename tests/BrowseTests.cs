@@ -17,11 +17,13 @@ namespace VDirAdapterLDAPEngineCommon.Tests
             string prefix = "LDAP://" + TestDirectory.Host + ":" + TestDirectory.Port + "/";
 
             var root = Assert.Single(DNReader.GetDNs(config, logger, TestDirectory.AdapterName));
+            Assert.Equal("example", root.DisplayName);
             Assert.Equal(TestDirectory.Suffix, root.Path);
             Assert.Equal(prefix + TestDirectory.Suffix, root.PathComplete);
 
             var children = DNReader.GetSubDNs(root, config, logger, TestDirectory.AdapterName).SubDN;
             var sales = children.Single(a_dn => a_dn.Path == TestDirectory.Sales);
+            Assert.Equal("Sales", sales.DisplayName);
             Assert.True(sales.UseAsSearchRoot);
             Assert.Equal(prefix + TestDirectory.Sales, sales.PathComplete);
             Assert.False(children.Single(a_dn => a_dn.Path == "cn=Reader," + TestDirectory.Suffix).UseAsSearchRoot);

@@ -26,6 +26,17 @@ namespace VDirAdapterLDAPEngineCommon.Tests
         }
 
         [Fact]
+        public void GetResultsTable_GivesAPagePastTheFirstPagesOfTheSearch()
+        {
+            // ou=People and its 40 people, read in pages of 10.
+            var table = SourceDataForListView.GetResultsTable(TestDirectory.Config(), 20, 25, null,
+                                                              TestDirectory.Logger(m_log), TestDirectory.AdapterName);
+
+            Assert.Equal(new[] { "Person 20", "Person 21", "Person 22", "Person 23", "Person 24" },
+                         table.Rows.Cast<DataRow>().Select(a_row => a_row["cn"]));
+        }
+
+        [Fact]
         public void GetResultsTable_ThrowsForAFilterTheServerRefuses()
         {
             var config = TestDirectory.Config();

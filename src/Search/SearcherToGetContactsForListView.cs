@@ -107,8 +107,11 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
       try {
         connection = ConnectionFactory.Create(m_config);
         // Pages of 10 entries; the callback returns true to stop once enough entries are
-        // collected. The last page can overshoot, e.g. limit 25 yields 30.
-        LDAPPagingControl.Search(connection, CreateSearchRequestToGetData(), 10, x =>    {
+        // collected. The last page can overshoot, e.g. limit 25 yields 30. The request carries no
+        // size limit: the server would count it across all pages.
+        SearchRequest request = CreateSearchRequestToGetData();
+        request.SizeLimit = 0;
+        LDAPPagingControl.Search(connection, request, 10, x =>    {
           var dummy = new SearchResultEntry[x.Count];
           x.CopyTo(dummy, 0);
           results.AddRange(dummy);
