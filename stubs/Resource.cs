@@ -10,7 +10,8 @@ using System.Text.RegularExpressions;
 namespace CALBEREL.Atlas.Resource
 {
     /// <summary>
-    /// A message kept as table, key and arguments; the text is made when ToString is called.
+    /// A message kept as table, key and arguments; the text is made when ToString is called, with
+    /// placeholders that no argument fills left empty.
     /// </summary>
     public class ATResourceString
     {
@@ -27,8 +28,7 @@ namespace CALBEREL.Atlas.Resource
 
         public override string ToString()
         {
-            return m_args == null ? ATResourceServices.GetString(m_table, m_key)
-                                  : ATResourceServices.Format(m_table, m_key, m_args);
+            return ATResourceServices.Format(m_table, m_key, m_args);
         }
     }
 
