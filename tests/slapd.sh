@@ -8,7 +8,7 @@ SUFFIX="dc=example,dc=com"
 
 start() {
   local port="$1" dir="$2"
-  mkdir -p "$dir/db"
+  rm -rf "$dir/db" && mkdir -p "$dir/db"
   cat > "$dir/slapd.conf" <<CONF
 include       /etc/ldap/schema/core.schema
 include       /etc/ldap/schema/cosine.schema
