@@ -19,4 +19,5 @@ dir="$(mktemp -d)"
 trap 'bash tests/slapd.sh stop "$dir"; rm -rf "$dir"' EXIT
 bash tests/slapd.sh start "$port" "$dir"
 
-LDAP_TEST_ADDRESS="127.0.0.1:$port" dotnet test VDirAdapterLDAPEngineCommon.slnx
+dotnet build VDirAdapterLDAPEngineCommon.slnx
+LDAP_TEST_ADDRESS="127.0.0.1:$port" dotnet test --no-build VDirAdapterLDAPEngineCommon.slnx
