@@ -10,7 +10,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP {
       Name = a_name;
     }
 
-    public String Name { get; set; }
+    public String Name { get; }
 
     public List<LDAPObjectClass> Children { get; } = new List<LDAPObjectClass>();
 
