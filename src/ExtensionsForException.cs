@@ -29,7 +29,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP {
     /// </summary>
     public static Boolean IsSizeLimitExceeded(this Exception exception) {
       if (exception is DirectoryOperationException directoryOperationException) {
-        return directoryOperationException.Response?.ResultCode == ResultCode.SizeLimitExceeded;
+        return directoryOperationException.Response.ResultCode == ResultCode.SizeLimitExceeded;
       }
       return exception is LdapException ldapException &&
              ldapException.ErrorCode == LdapExceptionErrorCodes.LDAP_SIZELIMIT_EXCEEDED;

@@ -17,7 +17,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP {
     public Boolean HasChildren { get { return Children.Count > 0; } }
 
     public int CompareTo(LDAPObjectClass a_other) {
-      return String.Compare(Name, a_other?.Name, StringComparison.Ordinal);
+      return String.Compare(Name, a_other.Name, StringComparison.Ordinal);
     }
   }
 }

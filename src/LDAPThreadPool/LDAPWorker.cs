@@ -87,7 +87,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.LDAPThreadPool
             Log(ResX.Log_WorkerNotifiedToCloseConnectionObj(WorkerNr));
             m_connection?.Dispose();
             m_connection = null;
-            Log(ResX.Log_WorkerClosedDBConnectionObj(WorkerNr, m_threadPool?.AdapterName));
+            Log(ResX.Log_WorkerClosedDBConnectionObj(WorkerNr, m_threadPool.AdapterName));
             EventDBConnectionClosed.Set();
         }
 
@@ -133,7 +133,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.LDAPThreadPool
         private void Log(ATResourceString a_message)
         {
             if (m_logger.IsLogEnabled(ATLogLevel.DEBUGHIGH))
-                m_logger.LOG_DEBUGHIGH(nameof(LDAPWorker), new VDFormatStringWithPrefix(a_message, () => m_threadPool?.AdapterName));
+                m_logger.LOG_DEBUGHIGH(nameof(LDAPWorker), new VDFormatStringWithPrefix(a_message, () => m_threadPool.AdapterName));
         }
     }
 }
