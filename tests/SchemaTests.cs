@@ -70,13 +70,21 @@ namespace VDirAdapterLDAPEngineCommon.Tests
             var config = TestDirectory.Config();
             var schema = new LDAPSchemaReaderFacade().GetSchema(config, TestDirectory.Logger(m_log), TestDirectory.AdapterName);
             var all = schema.GetAttributesForUI();
+            // Attributes of classes below the roots too.
+            Assert.Superset(new HashSet<string> { "sn", "mail", "title", "sAMAccountType" }, new HashSet<string>(all));
 
             Assert.Equal(all, SourceColumns.GetColumns(schema, config).Select(a_col => a_col.ID));
             config.DisplayByCustomLDAPFilter = true;
-            config.CustomLDAPFilter = "(sn=*)";
+            config.CustomLDAPFilter = "(title=Manager)";
             Assert.Equal(all, SourceColumns.GetColumns(schema, config).Select(a_col => a_col.ID));
 
             config.DisplayByCustomLDAPFilter = false;
+            config.DisplayContacts = true;
+            var contacts = SourceColumns.GetColumns(schema, config).Select(a_col => a_col.ID).ToList();
+            Assert.Contains("mail", contacts);
+            Assert.Contains("sn", contacts);
+
+            config.DisplayContacts = false;
             config.DisplayUser = true;
             Assert.Equal(schema.GetAttributesForUI(new List<string> { "user" }),
                          SourceColumns.GetColumns(schema, config).Select(a_col => a_col.ID));

@@ -183,8 +183,15 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Schema
 		{
 			var classes = new List<string>();
 			m_objClasses.ForEach(a_oc => 
-				classes.Add(a_oc.Name));
+				CollectClassNames(a_oc, classes));
 			return GetAttributesForUI(classes);
+		}
+		private void CollectClassNames(LDAPObjectClassDesc a_objClass, List<string> a_names)
+		{
+			if (a_names.Contains(a_objClass.Name))
+				return;
+			a_names.Add(a_objClass.Name);
+			a_objClass.Children.ForEach(child => CollectClassNames(child, a_names));
 		}
 		private void CollectAttributesForUIFromObjClass(LDAPObjectClassDesc a_objClass, string a_objClass2Find, List<string> a_attr)
 		{
