@@ -22,7 +22,10 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP {
     public static LDAPDns GetSubDNs(LDAPDns a_parent, IConfigParams a_config, IATLoggingEx a_logger, String a_adapterName) {
       // Tests for paging support on each call before choosing the paged search or the size-limited
       // plain search.
-      if (new SearcherToCheckAvailablePagingCtrl(a_config, a_adapterName).Execute(a_logger)) {
+      bool isPagingSupported;
+      using (var searcher = new SearcherToCheckAvailablePagingCtrl(a_config, a_adapterName))
+        isPagingSupported = searcher.Execute(a_logger);
+      if (isPagingSupported) {
         return GetSubDNsByPagingControl(a_parent, a_config, a_logger, a_adapterName);
       }
       return GetSubDNsByLDAPSearch(a_parent, a_config, a_logger, a_adapterName);

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Net.NetworkInformation;
 using CALBEREL.Atlas.VDir.Adapter.LDAP;
 using CALBEREL.Atlas.VDir.Adapter.LDAP.Exceptions;
 using CALBEREL.Atlas.VDir.Adapter.LDAP.Preview;
@@ -34,6 +35,24 @@ namespace VDirAdapterLDAPEngineCommon.Tests
 
             Assert.Equal(new[] { "Person 20", "Person 21", "Person 22", "Person 23", "Person 24" },
                          table.Rows.Cast<DataRow>().Select(a_row => a_row["cn"]));
+        }
+
+        [Fact]
+        public void GetResultsTable_LeavesNoConnectionOpen()
+        {
+            System.Func<int> open = () => IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections()
+                .Count(a_conn => a_conn.RemoteEndPoint.Port == TestDirectory.Port && a_conn.State == TcpState.Established);
+            int before = open();
+            // No collection meanwhile, so a connection left to the finalizer stays open.
+            System.GC.TryStartNoGCRegion(100000000);
+            for (int i = 0; i < 10; i++)
+                SourceDataForListView.GetResultsTable(TestDirectory.Config(), 0, 5, null, TestDirectory.Logger(m_log), TestDirectory.AdapterName);
+            int after = open();
+            if (System.Runtime.GCSettings.LatencyMode == System.Runtime.GCLatencyMode.NoGCRegion)
+                System.GC.EndNoGCRegion();
+
+            // Other tests may hold a few connections meanwhile; each preview left three open before.
+            Assert.InRange(after, 0, before + 5);
         }
 
         [Fact]

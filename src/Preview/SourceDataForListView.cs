@@ -24,7 +24,9 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Preview
             var searcher = new SearcherToGetContactsForListView(a_config, a_adapterName);
 		    // Only as many entries as the page end are fetched; the page is cut out of them below.
 		    searcher.CountOfRequiredEntries = a_entriesTo;
-            var searchResults = searcher.Execute(a_logger);
+            List<SearchResultEntry> searchResults;
+            using (searcher)
+                searchResults = searcher.Execute(a_logger);
 
             if ((searchResults == null) && (searcher.OccuredException == null))
                 return new DataTable();

@@ -42,10 +42,12 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Preview
 	    {
             try
             {
-                var searcher    = new SearcherToGetContactsForListView(a_configuration, a_adapterName);
-                var searchResults =  searcher.Execute(m_logger);
+                using (var searcher    = new SearcherToGetContactsForListView(a_configuration, a_adapterName))
+                {
+                    var searchResults =  searcher.Execute(m_logger);
 
-                m_data = searchResults;
+                    m_data = searchResults;
+                }
             }
             catch { }
         }

@@ -41,8 +41,8 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Schema
             m_ldapVersion = m_lastConfig.LDAPVersion;
             if (m_ldapVersion == LDAPVersions.Version3)
             {
-                var searcher = new SearcherToGetVersion(m_lastConfig, a_adapterName);
-                m_ldapVersion = (LDAPVersions)searcher.Execute(a_logger);
+                using (var searcher = new SearcherToGetVersion(m_lastConfig, a_adapterName))
+                    m_ldapVersion = (LDAPVersions)searcher.Execute(a_logger);
             }
 
             SearcherBase<LDAPSchema> searcherForSchema;
@@ -58,7 +58,9 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Schema
                 searcherForSchema = new SearcherToGetSchemaIfPublished(m_lastConfig, a_adapterName);
             }
 
-            var schema = searcherForSchema.Execute(a_logger);
+            LDAPSchema schema;
+            using (searcherForSchema)
+                schema = searcherForSchema.Execute(a_logger);
             
             // Searcher failures are not thrown from Execute; they are rethrown here, and
             // m_lastSchema stays the new empty schema, so the next call reads again.

@@ -6,9 +6,9 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
 
   /// <summary>
   /// Common base for one-shot root DSE and data searches. The connection is created lazily on first
-  /// request and reused by later requests on the same instance.
+  /// request and reused by later requests on the same instance until Dispose releases it.
   /// </summary>
-  public abstract class SearcherBase<T> {
+  public abstract class SearcherBase<T> : IDisposable {
     #region Fields (1)
 
     protected const string FilterToGetAll = "(objectclass=*)";
@@ -37,7 +37,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
 
     #endregion Constructors
 
-    #region Methods (4)
+    #region Methods (5)
 
     // Protected Methods (2) 
 
@@ -50,9 +50,14 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
       return m_connection.SendRequest(a_request) as SearchResponse;
     }
 
-    // Public Methods (1) 
+    // Public Methods (2) 
 
     public abstract T Execute(IATLoggingEx a_logger);
+
+    public void Dispose() {
+      m_connection?.Dispose();
+      m_connection = null;
+    }
 
     // Private Methods (1) 
 

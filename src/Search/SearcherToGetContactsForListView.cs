@@ -70,13 +70,14 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
             //On a large LDAP instance - with many entries - the query will return a truncated entry, but at least
             //we display an entry and not a SIZE_LIMIT_EXCEEDED message.
             //Furthermore, we take over OccuredException of the second attempt. Thus the engine layer does not "discard" the service instance if it succeeds.
-            SearcherToGetContactsForListView searcher = new SearcherToGetContactsForListView(m_config, AdapterName);
-            searcher.CountOfRequiredEntries = 0; 
-            results = searcher.Execute(a_logger);
-            // The retry's outcome replaces this one, so a successful retry clears the size-limit
-            // error for the caller.
-            OccuredException = searcher.OccuredException;
-            return results;
+            using (SearcherToGetContactsForListView searcher = new SearcherToGetContactsForListView(m_config, AdapterName)) {
+              searcher.CountOfRequiredEntries = 0; 
+              results = searcher.Execute(a_logger);
+              // The retry's outcome replaces this one, so a successful retry clears the size-limit
+              // error for the caller.
+              OccuredException = searcher.OccuredException;
+              return results;
+            }
           } else {
             OccuredException = new VDAdapterLDAPException(ResX.Log_Ex_PagingControl_SizeLimitExceededObj(50));
           }
@@ -98,7 +99,8 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
     }
 
     private bool IsPagingControlSupported(IATLoggingEx a_logger) {
-      return new SearcherToCheckAvailablePagingCtrl(m_config, AdapterName).Execute(a_logger);
+      using (SearcherToCheckAvailablePagingCtrl searcher = new SearcherToCheckAvailablePagingCtrl(m_config, AdapterName))
+        return searcher.Execute(a_logger);
     }
 
     private List<SearchResultEntry> ExecuteRequestByPagingControl() {

@@ -56,7 +56,9 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
           // The stopwatch is never reset, so elapsed time adds up over all rounds: the 1.5 s limit
           // applies to the total.
           sw.Start();
-          var curResults = new SearcherToGetContactsForListView(m_config, AdapterName) { CountOfRequiredEntries = requiredCount }.Execute(a_logger);
+          List<SearchResultEntry> curResults;
+          using (var searcher = new SearcherToGetContactsForListView(m_config, AdapterName) { CountOfRequiredEntries = requiredCount })
+            curResults = searcher.Execute(a_logger);
           sw.Stop();
           //Error occurred, take the highest number of results
           if (results.Count >= curResults.Count) break;
