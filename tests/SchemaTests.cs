@@ -35,6 +35,28 @@ namespace VDirAdapterLDAPEngineCommon.Tests
             Assert.Same(schema, facade.GetSchema(config, TestDirectory.Logger(m_log), TestDirectory.AdapterName));
         }
 
+        private static LDAPObjectClassDesc Class(string a_name, string a_parent, string a_attribute)
+        {
+            return new LDAPObjectClassDesc(a_name, a_parent == null ? new List<string>() : new List<string> { a_parent },
+                                           new List<string> { a_attribute });
+        }
+
+        [Fact]
+        public void AddObjectClass_LinksClassesThatArriveBeforeTheirParent()
+        {
+            var schema = new LDAPSchema();
+            schema.AddObjectClass(Class("top", null, "objectClass"));
+            // user waits for person, whose own parent is already in the tree.
+            schema.AddObjectClass(Class("user", "person", "sAMAccountType"));
+            schema.AddObjectClass(Class("person", "top", "sn"));
+            Assert.Equal(new[] { "objectClass", "sAMAccountType", "sn" }, schema.GetAttributesForUI(new List<string> { "user" }));
+
+            // A second root that arrives after a class below it.
+            schema.AddObjectClass(Class("mailRecipient", "extensibleRoot", "mail"));
+            schema.AddObjectClass(Class("extensibleRoot", null, "description"));
+            Assert.Equal(new[] { "mailRecipient" }, schema.GetObjectClassParent("extensibleRoot").Children.Select(a_cls => a_cls.Name));
+        }
+
         [Fact]
         public void GetSchema_InfersTheSchemaFromEntriesAfterTheVersionChanges()
         {

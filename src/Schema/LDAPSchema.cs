@@ -41,15 +41,15 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Schema
 			}
 			else
 			{
+				// A further root goes on below, so that classes parked for it are adopted.
 				if ((!a_objClass.HasParent()) && (!m_objClasses.Contains(a_objClass)))
 				{
 					m_objClasses.Add(a_objClass);
-					return;
 				}
 				// Every listed parent found anywhere in the tree is linked, so a class with
 				// several parents gets several edges.
 				var parents = new List<LDAPObjectClassDesc>();
-				a_objClass.ParentNames.ForEach(x =>
+				a_objClass.ParentNames?.ForEach(x =>
 				{
 					if (TryGetParent(x, m_objClasses, out parent))
 						parents.Add(parent);
@@ -69,6 +69,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Schema
 						// ReSharper disable once AccessToForEachVariableInClosure
 						children.ForEach(x =>
 						{
+							x.AddParent(a_objClass);
 							a_objClass.AddChild(x);
 							m_objClassesWithoutParent.Remove(x);
 						});
