@@ -1,7 +1,11 @@
+using System;
 using System.DirectoryServices.Protocols;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using CALBEREL.Atlas.VDir.Adapter.LDAP;
 using CALBEREL.Atlas.VDir.Adapter.LDAP.Exceptions;
+using CALBEREL.Atlas.VDir.Adapter.LDAP.Extensions;
 using Xunit;
 
 namespace VDirAdapterLDAPEngineCommon.Tests
@@ -39,6 +43,15 @@ namespace VDirAdapterLDAPEngineCommon.Tests
             var ex = Assert.Throws<VDAdapterLDAPBindException>(() => new LdapConnectionFactory().Create(config));
             Assert.Contains(TestDirectory.Host + ":" + TestDirectory.Port, ex.Message);
             Assert.IsType<LdapException>(ex.InnerException);
+        }
+
+        [Fact]
+        public void GetSubjectValue_GivesTheCommonNameOfASubjectWithSeveralParts()
+        {
+            using (var key = ECDsa.Create())
+            using (var certificate = new CertificateRequest("CN=ldap.example.com, O=Example", key, HashAlgorithmName.SHA256)
+                                         .CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(1)))
+                Assert.Equal("ldap.example.com", certificate.GetSubjectValue());
         }
 
         [Fact]

@@ -45,13 +45,8 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Extensions
 
             try
             {
-                // Only a subject with exactly one '=' gives a value: "CN=host" gives "host", while
-                // "CN=host, O=org" splits into three parts and gives null.
-                string[] w = a_certificate.Subject.Split('=');
-                if (w.Length == 2)
-                {
-                    return w[1].Trim();
-                }
+                // The common name is the subject value: "CN=host, O=org" gives "host".
+                return a_certificate.GetNameInfo(X509NameType.SimpleName, false);
             } catch { }
             return null;
  
