@@ -52,8 +52,8 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP {
         return;
       }
 
-      // First throws if there are controls but none of them is a page result control.
-      DirectoryControl dc = a_searchResponse.Controls.First(ctrl => ctrl is PageResultResponseControl);
+      // Controls without a page result control leave the cookie as it is.
+      DirectoryControl dc = a_searchResponse.Controls.FirstOrDefault(ctrl => ctrl is PageResultResponseControl);
       if (dc != null) {
         a_prc.Cookie = ((PageResultResponseControl) dc).Cookie;
       }

@@ -44,10 +44,11 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP
         {
             (bool success, ATResourceString resultMessage)? certValidationResult = null;
             string server = string.Empty;
+            LdapConnection conn = null;
             try
             {
                 server = GetServer(a_config, out var host);
-                var conn = new LdapConnection(server);
+                conn = new LdapConnection(server);
 
                 conn.SessionOptions.SecureSocketLayer = a_config.IsSecureLDAP;
                 if (a_config.IsSecureLDAP)
@@ -95,6 +96,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP
             }
             catch (Exception e)
             {
+                conn?.Dispose();
                 // The callback only runs during Bind on a secure connection, so a stored failed
                 // result means the certificate check caused the bind error; its message replaces
                 // the generic exception text.

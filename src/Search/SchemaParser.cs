@@ -17,7 +17,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
 
     private const int NotFound = -1;
     private const string StartToken_StructuralMay = "MAY (";
-    private const string StartToken_StructuralMust = "STRUCTURAL MUST (";
+    private const string StartToken_StructuralMust = "MUST (";
 
     #endregion Fields
 
