@@ -112,7 +112,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP {
       if (m_checkConnectionTimer == null) { return; }
 
       try {
-        m_checkConnectionTimer.Change(-1, -1);
+        m_checkConnectionTimer.Change(Timeout.Infinite, Timeout.Infinite);
         m_checkConnectionTimer.Dispose();
         m_checkConnectionTimer = null;
 

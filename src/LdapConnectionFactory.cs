@@ -85,8 +85,8 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP
                         break;
                 }
 
-                // A version of -1 leaves the library's default protocol version unchanged.
-                if ((int)a_config.LDAPVersion != -1)
+                // An undefined version (-1) leaves the library's default protocol version unchanged.
+                if (a_config.LDAPVersion != LDAPVersions.Undefined)
                     conn.SessionOptions.ProtocolVersion = (int)a_config.LDAPVersion;
                 // Referrals are not followed, so results come only from the server bound here.
                 conn.SessionOptions.ReferralChasing = ReferralChasingOptions.None;

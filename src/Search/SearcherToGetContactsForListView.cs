@@ -79,7 +79,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
               return results;
             }
           } else {
-            OccuredException = new VDAdapterLDAPException(ResX.Log_Ex_PagingControl_SizeLimitExceededObj(50));
+            OccuredException = new VDAdapterLDAPException(ResX.Log_Ex_PagingControl_SizeLimitExceededObj(LDAPPagingControl.DefaultPageSize));
           }
         } else {
           OccuredException = ex;
