@@ -193,7 +193,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP
             if (port == 0)
                 return a_host;
             // With host "dc1" and port 3269 this yields "dc1:3269".
-            return String.Format($"{a_host}:{port}");
+            return $"{a_host}:{port}";
         }
 
         /// <summary>

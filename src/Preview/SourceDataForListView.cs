@@ -52,9 +52,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Preview
             //not the best solution, but the only way
             searchResults = searchResults.GetRange(a_entriesFrom, a_entriesTo - a_entriesFrom);
 
-            var result = GetTableWithResults(a_config, a_firstColumns, searchResults, a_logger, a_adapterName);
-
-            return result;
+            return GetTableWithResults(a_config, a_firstColumns, searchResults, a_logger, a_adapterName);
         }
         /// <summary>
         /// A cell holds only the first value of each attribute; other values are dropped.

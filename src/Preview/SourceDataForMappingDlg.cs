@@ -44,9 +44,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Preview
             {
                 using (var searcher    = new SearcherToGetContactsForListView(a_configuration, a_adapterName))
                 {
-                    var searchResults =  searcher.Execute(m_logger);
-
-                    m_data = searchResults;
+                    m_data = searcher.Execute(m_logger);
                 }
             }
             catch { }

@@ -46,10 +46,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
               continue;
             }
             //Parse schemaAttribute
-            string className = string.Empty;
-            List<string> parent = new List<string>();
-            List<string> attributes = new List<string>();
-            ParseObjectClassDesc(t, out className, out parent, out attributes);
+            ParseObjectClassDesc(t, out string className, out List<string> parent, out List<string> attributes);
             // A description without a NAME token is dropped, so every added class has a non-empty
             // name.
             if (!string.IsNullOrEmpty(className)) {
@@ -108,11 +105,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
           const string tokenEnd2 = ")";
           posEnd = a_objectClassDesc.IndexOf(tokenEnd2, posStart);
           string[] allCls = a_objectClassDesc.Substring(posStart, posEnd - posStart).Split(new string[] { "$" }, StringSplitOptions.RemoveEmptyEntries);
-          cls = string.Empty;
-          allCls.ToList().ForEach(x => {
-            cls = x.Trim();
-            parents.Add(cls);
-          });
+          allCls.ToList().ForEach(x => parents.Add(x.Trim()));
         }
         //Only one parent
         else {

@@ -102,7 +102,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
         if (null != attr) attrName = attr.Name;
         // cn is left out of the inferred attribute lists.
         if (attrName.Equals("cn", StringComparison.OrdinalIgnoreCase)) continue;
-        System.Collections.IEnumerator e = (entry.Value as DirectoryAttribute).GetEnumerator();
+        System.Collections.IEnumerator e = attr.GetEnumerator();
         while (e.MoveNext()) {
           byte[] bytes = e.Current as byte[];
           if (bytes == null) continue;

@@ -54,15 +54,13 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
     // Private Methods (2) 
 
     private System.DirectoryServices.Protocols.SearchRequest CreateSearchRequestToGetPathToSchema() {
-      System.DirectoryServices.Protocols.SearchRequest request = new System.DirectoryServices.Protocols.SearchRequest(
+      return new System.DirectoryServices.Protocols.SearchRequest(
         null, FilterToGetAll, System.DirectoryServices.Protocols.SearchScope.Base, SearchAttributes.Schema);
-      return request;
     }
 
     private System.DirectoryServices.Protocols.SearchRequest CreateSearchRequestToGetObjectClasses(string a_path2Schema) {
-      System.DirectoryServices.Protocols.SearchRequest request = new System.DirectoryServices.Protocols.SearchRequest(
+      return new System.DirectoryServices.Protocols.SearchRequest(
         a_path2Schema, FilterToGetAll, System.DirectoryServices.Protocols.SearchScope.Base, SearchAttributes.ObjectClasses);
-      return request;
     }
 
     #endregion Methods
