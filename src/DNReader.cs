@@ -155,8 +155,8 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP {
         // A base-scope read of the DN itself; any error, including no such object, is logged and
         // reported as false.
         SearchRequest  sr = new SearchRequest(a_entryDN, Filter2SelectAll, SearchScope.Base, Prop_NamingContexts);
-        SearchResponse sb = a_connection.SendRequest(sr) as SearchResponse;
-        return sb.Entries.Count > 0;
+        SearchResponse response = a_connection.SendRequest(sr) as SearchResponse;
+        return response.Entries.Count > 0;
       } catch (Exception e) {
         a_logger.LOG_DEBUGHIGH(nameof(DNReader)+"."+nameof(ExistsDN), 
                                new VDFormatStringWithPrefix(ResX.Log_Error_DNReader_GetEntryDNObj(a_entryDN, e),

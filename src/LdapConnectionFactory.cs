@@ -122,12 +122,12 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP
                     return new ValueTuple<bool, ATResourceString>(false, ResX.Ids_CertCheck_NotLongerValidObj);
 
                 var names = cert.GetSubjectAlternativeNamesValues();
-                var sup = cert.GetSubjectValue();
+                var subject = cert.GetSubjectValue();
                 // The subject value is added to the candidate names only if no alternative name
                 // already equals it, ignoring case, so the error list shows each name once.
-                if (names.Find(a_s => string.Compare(a_s, sup, StringComparison.InvariantCultureIgnoreCase) == 0) == null)
+                if (names.Find(a_s => string.Compare(a_s, subject, StringComparison.InvariantCultureIgnoreCase) == 0) == null)
                 {
-                    names.Add(sup);
+                    names.Add(subject);
                 }
 
                 bool validSubject = false;

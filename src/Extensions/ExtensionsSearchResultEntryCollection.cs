@@ -17,9 +17,9 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Extensions
             {
                 return;
             }
-            foreach (SearchResultEntry q in a_collection)
+            foreach (SearchResultEntry entry in a_collection)
             {
-                a_action(q);
+                a_action(entry);
             }
         }
 

@@ -20,14 +20,14 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Extensions
                 {
                     // Multi-line formatting gives one name per line, such as "DNS
                     // Name=host.example".
-                    foreach (string q in sanExtension.Format(true).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries))
+                    foreach (string line in sanExtension.Format(true).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries))
                     {
-                        string[] w = q.Split('=');
+                        string[] parts = line.Split('=');
                         // Lines with more than one '=' are skipped, so names that themselves
                         // contain '=' are lost. The type prefix is dropped too.
-                        if (w.Length == 2)
+                        if (parts.Length == 2)
                         {
-                            results.Add(w[1].Trim());
+                            results.Add(parts[1].Trim());
                         }
                     }
                 }

@@ -16,8 +16,8 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
     #region Fields (3)
 
     private const int NotFound = -1;
-    private const string StartToken_StructuralMay = "MAY (";
-    private const string StartToken_StructuralMust = "MUST (";
+    private const string StartToken_May = "MAY (";
+    private const string StartToken_Must = "MUST (";
 
     #endregion Fields
 
@@ -26,7 +26,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
     // Public Methods (1) 
 
     public LDAPSchema Parse(SearchResultEntryCollection a_results) {
-      LDAPSchema schem = new LDAPSchema();
+      LDAPSchema schema = new LDAPSchema();
       System.Text.UTF8Encoding enc = new System.Text.UTF8Encoding();
       // An empty collection yields an empty schema; entries without attributes are skipped.
       foreach (SearchResultEntry result in a_results) {
@@ -50,12 +50,12 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
             // A description without a NAME token is dropped, so every added class has a non-empty
             // name.
             if (!string.IsNullOrEmpty(className)) {
-              schem.AddObjectClass(new LDAPObjectClassDesc(className, parent, attributes));
+              schema.AddObjectClass(new LDAPObjectClassDesc(className, parent, attributes));
             }
           }
         }
       }
-      return schem;
+      return schema;
     }
 
     // Internal Methods (1) 
@@ -121,8 +121,8 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
     /// </summary>
     private List<string> GetAttributes(string a_objectClassDesc) {
       List<string> all = new List<string>();
-      var must = ExtractAttributes(a_objectClassDesc, StartToken_StructuralMust);
-      var may = ExtractAttributes(a_objectClassDesc, StartToken_StructuralMay);
+      var must = ExtractAttributes(a_objectClassDesc, StartToken_Must);
+      var may = ExtractAttributes(a_objectClassDesc, StartToken_May);
       try {
         if (must.Count > 0) all.AddRange(must);
         if (may.Count > 0) all.AddRange(may);

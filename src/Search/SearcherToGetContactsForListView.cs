@@ -114,9 +114,9 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
         SearchRequest request = CreateSearchRequestToGetData();
         request.SizeLimit = 0;
         LDAPPagingControl.Search(connection, request, 10, x =>    {
-          var dummy = new SearchResultEntry[x.Count];
-          x.CopyTo(dummy, 0);
-          results.AddRange(dummy);
+          var page = new SearchResultEntry[x.Count];
+          x.CopyTo(page, 0);
+          results.AddRange(page);
           return results.Count >= CountOfRequiredEntries;
         });
       } finally {

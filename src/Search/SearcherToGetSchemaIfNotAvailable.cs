@@ -44,7 +44,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
       // The map is per run; clearing it keeps a reused instance from mixing results of earlier
       // calls.
       m_objectClasses2Attributes.Clear();
-      LDAPSchema schem = new LDAPSchema();
+      LDAPSchema schema = new LDAPSchema();
       try {
         System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
         List<SearchResultEntry> results = new List<SearchResultEntry>();
@@ -78,7 +78,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
           CollectObjectClassesAndAttributes(x);
         });
         for (int i = 0; i < m_objectClasses2Attributes.Count; i++) {
-          schem.AddObjectClass(new LDAPObjectClassDesc(m_objectClasses2Attributes.Keys.ElementAt(i), null, m_objectClasses2Attributes.Values.ElementAt(i)));
+          schema.AddObjectClass(new LDAPObjectClassDesc(m_objectClasses2Attributes.Keys.ElementAt(i), null, m_objectClasses2Attributes.Values.ElementAt(i)));
         }
       } catch (Exception ex) {
         if (a_logger.IsLogEnabled(ATLogLevel.DEBUGHIGH)) {
@@ -87,7 +87,7 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
         }
         OccuredException = ex;
       }
-      return schem;
+      return schema;
     }
 
     // Private Methods (3) 

@@ -38,17 +38,17 @@ namespace CALBEREL.Atlas.VDir.Adapter.LDAP.Search {
 
     public override LDAPSchema Execute(IATLoggingEx a_logger) {
       OccuredException = null;
-      LDAPSchema schem = new LDAPSchema();
+      LDAPSchema schema = new LDAPSchema();
       try {
         // A missing root entry or attribute throws here; the caller then gets an empty schema and
         // the exception in OccuredException.
         string path2Schema = ExecuteRequest(CreateSearchRequestToGetPathToSchema()).Entries[0].Attributes["subschemaSubentry"][0].ToString();
         var response = ExecuteRequest(CreateSearchRequestToGetObjectClasses(path2Schema));
-        schem = m_parser.Parse(response.Entries);
+        schema = m_parser.Parse(response.Entries);
       } catch (Exception ex) {
         OccuredException = ex;
       }
-      return schem;
+      return schema;
     }
 
     // Private Methods (2) 
