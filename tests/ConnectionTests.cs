@@ -41,7 +41,7 @@ namespace VDirAdapterLDAPEngineCommon.Tests
             config.PW = "wrong";
 
             var ex = Assert.Throws<VDAdapterLDAPBindException>(() => new LdapConnectionFactory().Create(config));
-            Assert.Contains(TestDirectory.Host + ":" + TestDirectory.Port, ex.Message);
+            Assert.StartsWith("Connecting to the LDAP server " + TestDirectory.Host + ":" + TestDirectory.Port + " failed: ", ex.Message);
             Assert.IsType<LdapException>(ex.InnerException);
         }
 

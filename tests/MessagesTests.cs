@@ -14,10 +14,6 @@ namespace VDirAdapterLDAPEngineCommon.Tests
             var config = new ConfigParamsImpl { Host = "127.0.0.1", Port = TestDirectory.ClosedPort() };
             string server = "127.0.0.1:" + config.Port;
 
-            var bind = Assert.Throws<VDAdapterLDAPBindException>(() => new LdapConnectionFactory().Create(config));
-            Assert.StartsWith("Connecting to the LDAP server " + server + " failed: ", bind.Message);
-            Assert.NotNull(bind.InnerException);
-
             // A log text with two placeholders given one argument.
             var log = new StringWriter();
             Assert.False(new SearcherToCheckAvailablePagingCtrl(config, TestDirectory.AdapterName).Execute(TestDirectory.Logger(log)));
